@@ -114,7 +114,7 @@ namespace BioServicesClient
 		{
 			if (client == null)
 				return;
-			docNameTextBox.Text = client.GetDocName(); // to force the service implementation
+			docNameTextBox.Text = client.GetTestName(); // to force the service implementation
 			docNameTextBox.Text = client.TestName;
 			testNumNumericUpDown.Value = client.TestNumber;
 
@@ -231,7 +231,7 @@ namespace BioServicesClient
 		{
 			// Setting this text also raises captureDurationTextBox_TextChanged, which sends the
 			// value on to client.CaptureDuration.
-			captureDurationTextBox.Text = e.Result.ToString();
+			captureDurationTextBox.Text = e.Duration.ToString();
 			recordingOn = false;
 			SetRecordingAppearence();
 			DisplayTestDuration(client.Duration);
@@ -249,7 +249,7 @@ namespace BioServicesClient
 			try{
 				// While a record runs, time events go through the controller client. Otherwise
 				// they go through the main client.
-				string timeEventID = RecordControlerClient.CreateTimeEvent();
+				string timeEventID = RecordControlerClient.CreateTimeEvent(-1, null);
 				if (timeEventID != null)
 				{
 					string name = "TE_" + DateTime.Now.ToLongTimeString();
@@ -270,7 +270,7 @@ namespace BioServicesClient
 				// requested.
 				if (client != null && videoCountNumericUpDown.Value > 0)
 				{
-					MemoryStream stream = client.GetImage((int)videoCountNumericUpDown.Value);
+					MemoryStream stream = new MemoryStream(client.GetImage((int)videoCountNumericUpDown.Value));
 					// Image.FromStream needs its stream to stay open for as long as the image is
 					// used.
 					pictureBox1.Image = Image.FromStream(stream);
@@ -294,6 +294,7 @@ namespace BioServicesClient
 
 		private void saveButton_Click(object sender, EventArgs e)
 		{
+			client.SaveTest();
 		}
 
 		private void EnableClientControls(bool enable)

@@ -6,6 +6,7 @@ using System.IO;
 using System.Drawing;
 using CameraMixClient.Properties;
 using IPAddressControlLib;
+using BioServicesClient;
 using Ralralin.Services;
 
 namespace CameraMixClient {
@@ -47,7 +48,7 @@ namespace CameraMixClient {
 		private void connectButton_Click(object sender, EventArgs e) {
 			byte[] ipaddress;
 			if (tcpRadioButton.Checked) {
-				ipaddress = hostIpAddressControl.GetAddressBytes();
+				ipaddress = localHostCheckBox.Checked ? new byte[] { 127, 0, 0, 1 } : hostIpAddressControl.GetAddressBytes();
 				client = CmxClient.NewClient(ipaddress);
 			}
 			else {
@@ -181,12 +182,13 @@ namespace CameraMixClient {
 				recordingOn = false;
 				SetRecordingAppearence();
 				DisplayTestDuration(client.Duration);
-				// we should know the date and time of the test start localy
+				// we should know the date and time of the test start localy: the server's start time
+				// moved by the difference between the local and the server clocks
 				long serverDate = client.ServerDateAndTime;
 				long localDate = DateTime.Now.ToFileTime();
 				long testDuration = client.DateAndTime;
-				long localTestStartTime = serverDate + localDate - serverDate;
-				listBox1.Items.Add("Sever test start time: " + DateTime.FromFileTime(serverDate).ToLongTimeString());
+				long localTestStartTime = testDuration + localDate - serverDate;
+				listBox1.Items.Add("Sever test start time: " + DateTime.FromFileTime(testDuration).ToLongTimeString());
 				listBox1.Items.Add("Local test start time: " + DateTime.FromFileTime(localTestStartTime).ToLongTimeString());
 				// The completion path also closes and drops the controller connection, matching
 				// the manual stop path.

@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Threading;
+using System.Windows.Forms;
+using CmxServer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The stand-in server on this machine (net.tcp://localhost), over a copy of its sample tests.
+    /// </summary>
+    public sealed class ServerFixture : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "cmx-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly CmxService Service;
+        private readonly ServiceHost host;
+
+        public ServerFixture()
+        {
+            string sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample");
+            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
+            {
+                string copy = Root + file.Substring(sample.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            Service = new CmxService(Root);
+            host = CmxService.Start(Service);
+        }
+
+        public string Test(params string[] path) => Path.Combine(Root, Path.Combine(path));
+
+        public void Dispose()
+        {
+            host.Close();
+            Directory.Delete(Root, true);
+        }
+    }
+
+    [CollectionDefinition("server")]
+    public class ServerCollection : ICollectionFixture<ServerFixture>
+    {
+    }
+
+    /// <summary>
+    /// Drives a shown form as a user would: its private controls are reached by reflection.
+    /// </summary>
+    public sealed class FormDriver : IDisposable
+    {
+        public readonly Form Form;
+
+        public FormDriver(Form form)
+        {
+            // As under Application.Run, completions come back on the form's thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Form = form;
+            form.Show();
+        }
+
+        public T Get<T>(string name) =>
+            (T) Form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+        public void Click(string name)
+        {
+            object control = Get<object>(name);
+            if (control is Button)
+                ((Button) control).PerformClick();
+            else
+                ((ToolStripItem) control).PerformClick();
+        }
+
+        /// <summary>Raises an event of a control through its On... method, such as OnScroll.</summary>
+        public void Raise(string name, string onEvent)
+        {
+            object control = Get<object>(name);
+            control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(EventArgs) }, null)
+                .Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        public string[] Output =>
+            Get<ListBox>("listBox1").Items.Cast<object>().Select(item => item.ToString()).ToArray();
+
+        public void Connect(string typedAddress = null)
+        {
+            if (typedAddress != null)
+            {
+                Get<CheckBox>("localHostCheckBox").Checked = false;
+                Get<Control>("hostIpAddressControl").Text = typedAddress;
+            }
+            Click("connectButton");
+            Assert.True(Get<Button>("closeButton").Enabled, "not connected: " + string.Join("|", Output));
+        }
+
+        /// <summary>Pumps the form's messages until the condition holds, 10 s at most.</summary>
+        public static bool Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Lets the next modal dialog be answered by answer, which must close it; returns a
+        /// function that gives the dialog's caption once it was shown.
+        /// </summary>
+        public static Func<string> Answer(Action<Form> answer)
+        {
+            string caption = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                caption = dialog.Text;
+                answer(dialog);
+            };
+            timer.Start();
+            return () => caption;
+        }
+
+        public static void PressButton(Form dialog, string text) =>
+            dialog.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
+
+        /// <summary>Answers a file dialog with a file name.</summary>
+        public static void ChooseFile(Form dialog, string fileName)
+        {
+            dialog.Controls.OfType<ComboBox>().OrderBy(box => box.Top).First().Text = fileName;
+            PressButton(dialog, "Open");
+        }
+
+        /// <summary>Answers a folder dialog with its first folder, which is the desktop.</summary>
+        public static void ChooseFirstFolder(Form dialog)
+        {
+            TreeView tree = dialog.Controls.OfType<TreeView>().First();
+            tree.SelectedNode = tree.Nodes[0];
+            PressButton(dialog, "OK");
+        }
+
+        public void Dispose()
+        {
+            if (Get<Button>("closeButton").Enabled)
+                Click("closeButton");
+            Form.Dispose();
+        }
+    }
+}

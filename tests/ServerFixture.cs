@@ -136,7 +136,7 @@ namespace Tests
         /// <summary>Answers a file dialog with a file name.</summary>
         public static void ChooseFile(Form dialog, string fileName)
         {
-            dialog.Controls.OfType<ComboBox>().OrderBy(box => box.Top).First().Text = fileName;
+            dialog.Controls.OfType<ComboBox>().Where(box => box.GetType() == typeof(ComboBox)).OrderBy(box => box.Top).First().Text = fileName;
             PressButton(dialog, "Open");
         }
 

@@ -17,13 +17,14 @@ namespace Tests
             this.server = server;
         }
 
-        /// <summary>The window connected over TCP, with walk01 open in play mode or a new test in capture mode.</summary>
+        /// <summary>The window connected over TCP to the address typed, with walk01 open in play mode or a new test in capture mode.</summary>
         private FormDriver Connected(bool playMode)
         {
             server.Service.Recording = false;
             server.Service.OpenTest(server.Test("Gait", "walk01.cmx"));
             server.Service.PlayingMode = playMode;
             FormDriver bio = new FormDriver(new BioServicesClient.ClientForm());
+            bio.TypeAddress("127.0.0.1");
             bio.Connect();
             return bio;
         }
@@ -35,7 +36,9 @@ namespace Tests
             using (FormDriver bio = new FormDriver(new BioServicesClient.ClientForm()))
             {
                 Assert.False(bio.Get<Control>("hostIpAddressControl").Enabled);
-                bio.Connect("127.0.0.1");
+                bio.TypeAddress("127.0.0.1");
+                Assert.True(bio.Get<Control>("hostIpAddressControl").Enabled);
+                bio.Connect();
                 Assert.StartsWith("Coonected to server: net.tcp://127.0.0.1/Ralralin.Services", bio.Output[0]);
                 Assert.Equal("walk01", bio.Get<TextBox>("docNameTextBox").Text);
                 Assert.Equal(3, bio.Get<NumericUpDown>("testNumNumericUpDown").Value);

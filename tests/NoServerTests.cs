@@ -10,6 +10,7 @@ namespace Tests
             using (FormDriver bio = new FormDriver(new BioServicesClient.ClientForm()))
             using (FormDriver cameraMix = new FormDriver(new CameraMixClient.ClientForm()))
             {
+                bio.TypeAddress("127.0.0.1");
                 bio.Click("connectButton");
                 cameraMix.Click("connectButton");
                 Assert.Equal(new[] { "Connection failed" }, bio.Output);

@@ -86,13 +86,15 @@ namespace Tests
         public string[] Output =>
             Get<ListBox>("listBox1").Items.Cast<object>().Select(item => item.ToString()).ToArray();
 
-        public void Connect(string typedAddress = null)
+        /// <summary>Unchecks Local host and types the address into the box.</summary>
+        public void TypeAddress(string address)
         {
-            if (typedAddress != null)
-            {
-                Get<CheckBox>("localHostCheckBox").Checked = false;
-                Get<Control>("hostIpAddressControl").Text = typedAddress;
-            }
+            Get<CheckBox>("localHostCheckBox").Checked = false;
+            Get<Control>("hostIpAddressControl").Text = address;
+        }
+
+        public void Connect()
+        {
             Click("connectButton");
             Assert.True(Get<Button>("closeButton").Enabled, "not connected: " + string.Join("|", Output));
         }

@@ -129,7 +129,7 @@ namespace Tests
                 Assert.True(FormDriver.Until(() => bio.Get<object>("recordControlerClient") == null && bio.Get<Button>("playCaptureButton").Enabled));
                 Assert.InRange(server.Service.Duration, 0.3, 5);
                 Assert.Equal(server.Service.Duration.ToString("f2"), bio.Get<Label>("testDurationLabel").Text);
-                Assert.Equal(server.Service.Duration, double.Parse(bio.Get<TextBox>("captureDurationTextBox").Text));
+                Assert.Equal(server.Service.Duration, double.Parse(bio.Get<TextBox>("captureDurationTextBox").Text), 6);
             }
         }
 

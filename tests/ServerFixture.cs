@@ -31,6 +31,8 @@ namespace Tests
                 File.Copy(file, copy);
             }
             Service = new CmxService(Root);
+            // The server runs apart from any form's thread, as it does in its own process.
+            SynchronizationContext.SetSynchronizationContext(null);
             host = CmxService.Start(Service);
         }
 

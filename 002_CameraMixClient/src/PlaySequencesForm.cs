@@ -10,10 +10,14 @@ namespace CameraMixClient {
 	/// </summary>
 	public partial class PlaySequencesForm : Form {
 		private CmxClient client;
+		// The playing client is busy until the sequences end, so another one controls them, as
+		// a record is controlled in ClientForm.
+		private CmxClient controlerClient;
 
 		public PlaySequencesForm(CmxClient client) {
 			InitializeComponent();
 			this.client = client;
+			controlerClient = CmxClient.NewClient(client) ?? client;
 			client.PlaySequencesCompleted += new EventHandler<PlaySequencesCompletedEventArgs>(client_PlaySequencesCompleted);
 			foreach (string name in client.GetTimeEventsNames())
 				timeEventsListBox.Items.Add(new TimeEventItem(name, client.GetTimeEventTimeText(name)));
@@ -39,19 +43,19 @@ namespace CameraMixClient {
 		}
 
 		private void pauseButton_Click(object sender, EventArgs e) {
-			statusLabel.Text = client.PausePlaySequences() ? "Paused" : "Playing";
+			statusLabel.Text = controlerClient.PausePlaySequences() ? "Paused" : "Playing";
 		}
 
 		private void stopButton_Click(object sender, EventArgs e) {
-			client.StopPlaySequences();
+			controlerClient.StopPlaySequences();
 		}
 
 		private void previousButton_Click(object sender, EventArgs e) {
-			client.SkipSequence(-1);
+			controlerClient.SkipSequence(-1);
 		}
 
 		private void nextButton_Click(object sender, EventArgs e) {
-			client.SkipSequence(1);
+			controlerClient.SkipSequence(1);
 		}
 
 		private void client_PlaySequencesCompleted(object sender, PlaySequencesCompletedEventArgs e) {
@@ -60,6 +64,8 @@ namespace CameraMixClient {
 
 		private void PlaySequencesForm_FormClosed(object sender, FormClosedEventArgs e) {
 			client.PlaySequencesCompleted -= new EventHandler<PlaySequencesCompletedEventArgs>(client_PlaySequencesCompleted);
+			if (controlerClient != client)
+				controlerClient.CloseConnection();
 		}
 
 		/// <summary>

@@ -20,9 +20,7 @@ namespace Tests
         /// <summary>The window connected over TCP to the address typed, with walk01 open in play mode or a new test in capture mode.</summary>
         private FormDriver Connected(bool playMode)
         {
-            server.Service.Recording = false;
-            server.Service.OpenTest(server.Test("Gait", "walk01.cmx"));
-            server.Service.PlayingMode = playMode;
+            server.OpenWalk01(playMode);
             FormDriver bio = new FormDriver(new BioServicesClient.ClientForm());
             bio.TypeAddress("127.0.0.1");
             bio.Connect();
@@ -32,7 +30,7 @@ namespace Tests
         [Fact]
         public void ConnectShowsTheOpenTestAndCloseRestoresTheUnconnectedState()
         {
-            server.Service.OpenTest(server.Test("Gait", "walk01.cmx"));
+            server.OpenWalk01(true);
             using (FormDriver bio = new FormDriver(new BioServicesClient.ClientForm()))
             {
                 Assert.False(bio.Get<Control>("hostIpAddressControl").Enabled);

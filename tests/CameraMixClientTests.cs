@@ -21,9 +21,7 @@ namespace Tests
         /// <summary>The window connected to this machine with Local host, with walk01 open in play mode or not.</summary>
         private FormDriver Connected(bool playMode)
         {
-            server.Service.Recording = false;
-            server.Service.OpenTest(server.Test("Gait", "walk01.cmx"));
-            server.Service.PlayingMode = playMode;
+            server.OpenWalk01(playMode);
             FormDriver cameraMix = new FormDriver(new CameraMixClient.ClientForm());
             cameraMix.Connect();
             return cameraMix;
@@ -184,14 +182,14 @@ namespace Tests
             }
         }
 
-        /// <summary>Plays at the speed set for 300 ms and gives the server time played per real time.</summary>
+        /// <summary>Plays at the speed set for 500 ms and gives the server time played per real time.</summary>
         private double PlayedSpeed(FormDriver cameraMix, string speedItem)
         {
             server.Service.CurrentTime = 0;
             cameraMix.Click(speedItem);
             Stopwatch watch = Stopwatch.StartNew();
             cameraMix.Click("playPauseButton");
-            System.Threading.Thread.Sleep(300);
+            System.Threading.Thread.Sleep(500);
             cameraMix.Click("playPauseButton");
             return server.Service.CurrentTime / watch.ElapsedMilliseconds;
         }

@@ -38,6 +38,14 @@ namespace Tests
 
         public string Test(params string[] path) => Path.Combine(Root, Path.Combine(path));
 
+        /// <summary>No record running, and walk01 open in play mode or in capture mode.</summary>
+        public void OpenWalk01(bool playMode)
+        {
+            Service.Recording = false;
+            Service.OpenTest(Test("Gait", "walk01.cmx"));
+            Service.PlayingMode = playMode;
+        }
+
         public void Dispose()
         {
             host.Close();

@@ -28,7 +28,6 @@ namespace WcfCmxClientCOM
             Console.WriteLine("Time event " + timeEvent + " at " + cmx.GetTimeEventTimeText(timeEvent));
 
             IntPtr window = new IntPtr(0x1234);
-            cmx.PlayingMode = false;
             cmx.RecordAsync(2, window);
             Console.WriteLine("Recording 2 s...");
             while (LastMessageTo(window) != cmx.EndRecordingMessageId)

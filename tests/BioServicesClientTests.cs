@@ -228,13 +228,7 @@ namespace Tests
         [Fact]
         public void ChosenImageFileIsSentAsTheTestImage()
         {
-            string file = Path.Combine(server.Root, "red.png");
-            using (Bitmap red = new Bitmap(600, 500))
-            {
-                using (Graphics graphics = Graphics.FromImage(red))
-                    graphics.Clear(Color.Red);
-                red.Save(file);
-            }
+            string file = server.PictureFile("red.png", Color.Red);
             using (FormDriver bio = Connected(true))
             {
                 FormDriver.Answer(dialog => FormDriver.ChooseFile(dialog, file));

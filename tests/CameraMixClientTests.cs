@@ -158,13 +158,7 @@ namespace Tests
         [Fact]
         public void TestImageDateAndTimeAndCommentGoThroughTheMenu()
         {
-            string file = Path.Combine(server.Root, "blue.png");
-            using (Bitmap blue = new Bitmap(480, 480))
-            {
-                using (Graphics graphics = Graphics.FromImage(blue))
-                    graphics.Clear(Color.Blue);
-                blue.Save(file);
-            }
+            string file = server.PictureFile("blue.png", Color.Blue);
             using (FormDriver cameraMix = Connected(true))
             {
                 FormDriver.Answer(dialog => FormDriver.ChooseFile(dialog, file));

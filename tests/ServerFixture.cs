@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,6 +38,19 @@ namespace Tests
         }
 
         public string Test(params string[] path) => Path.Combine(Root, Path.Combine(path));
+
+        /// <summary>A picture file of one colour in the root folder, for a file dialog to choose.</summary>
+        public string PictureFile(string name, Color color)
+        {
+            string file = Path.Combine(Root, name);
+            using (Bitmap picture = new Bitmap(600, 500))
+            {
+                using (Graphics graphics = Graphics.FromImage(picture))
+                    graphics.Clear(color);
+                picture.Save(file);
+            }
+            return file;
+        }
 
         /// <summary>No record running, and walk01 open in play mode or in capture mode.</summary>
         public void OpenWalk01(bool playMode)

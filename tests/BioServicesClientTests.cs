@@ -34,6 +34,7 @@ namespace Tests
             using (FormDriver bio = new FormDriver(new BioServicesClient.ClientForm()))
             {
                 Assert.False(bio.Get<Control>("hostIpAddressControl").Enabled);
+                Assert.False(bio.Get<Button>("saveButton").Enabled || bio.Get<TextBox>("docNameTextBox").Enabled);
                 bio.TypeAddress("127.0.0.1");
                 Assert.True(bio.Get<Control>("hostIpAddressControl").Enabled);
                 bio.Connect();
@@ -51,6 +52,7 @@ namespace Tests
                 Assert.Equal("Coonection closed", bio.Output.Last());
                 Assert.True(bio.Get<Button>("connectButton").Enabled);
                 Assert.False(bio.Get<Button>("recordButton").Enabled);
+                Assert.False(bio.Get<Button>("saveButton").Enabled || bio.Get<TextBox>("docNameTextBox").Enabled);
                 Assert.True(bio.Get<Control>("hostIpAddressControl").Enabled);
             }
         }
@@ -195,9 +197,12 @@ namespace Tests
                 tree.SelectedNode = tree.Nodes[1].Nodes[0];
                 Assert.True(bio.Get<Button>("openTestButton").Enabled);
                 bio.Click("openTestButton");
-                Assert.Equal("Test jump01 opened", bio.Output.Last());
-                Assert.Equal("jump01", server.Service.TestName);
+                Assert.Contains("Test jump01 opened", bio.Output);
+                Assert.Equal("jump01", bio.Get<TextBox>("docNameTextBox").Text);
+                Assert.Equal("4.20", bio.Get<Label>("testDurationLabel").Text);
+                Assert.Equal(4200, bio.Get<TrackBar>("timeTrackBar").Maximum);
 
+                tree.SelectedNode = tree.Nodes[1].Nodes[0];
                 string moved = server.Test("jump01.moved");
                 File.Move(server.Test("Jumps", "jump01.cmx"), moved);
                 bio.Click("openTestButton");

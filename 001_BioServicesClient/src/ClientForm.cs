@@ -299,6 +299,7 @@ namespace BioServicesClient
 
 		private void EnableClientControls(bool enable)
 		{
+			docNameTextBox.Enabled = saveButton.Enabled = enable;
 			testNumNumericUpDown.Enabled = enable;
 			timeTrackBar.Enabled = enable;
 			playPauseButton.Enabled = enable;
@@ -505,10 +506,14 @@ namespace BioServicesClient
 			try
 			{
 				string path = ((CmxNode)cmxTestsTreeView.SelectedNode).Path;
+				string text = cmxTestsTreeView.SelectedNode.Text;
 				if (client.OpenTest(path))
-					listBox1.Items.Add("Test " + cmxTestsTreeView.SelectedNode.Text + " opened");
+				{
+					listBox1.Items.Add("Test " + text + " opened");
+					UpdateTestInfo();
+				}
 				else
-					listBox1.Items.Add("Test " + cmxTestsTreeView.SelectedNode.Text + " NOT opened");
+					listBox1.Items.Add("Test " + text + " NOT opened");
 			}
 			catch { }
 

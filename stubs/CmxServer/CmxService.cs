@@ -11,6 +11,7 @@ namespace CmxServer
     using System.Globalization;
     using System.IO;
     using System.ServiceModel;
+    using System.ServiceModel.Description;
     using System.Threading;
     using System.Threading.Tasks;
     using Ralralin.Services;
@@ -50,6 +51,8 @@ namespace CmxServer
             binding.MaxReceivedMessageSize = 1000000;
             binding.ReaderQuotas.MaxArrayLength = 1000000;
             host.AddServiceEndpoint(typeof(ICmxService), binding, "net.tcp://localhost/Ralralin.Services");
+            // Mono's host takes 10 sessions at a time by default; the 11th client would wait in Open.
+            host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentSessions = 100, MaxConcurrentCalls = 100 });
             host.Open();
             return host;
         }

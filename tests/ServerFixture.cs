@@ -119,6 +119,9 @@ namespace Tests
 
         public void Connect()
         {
+            // Mono's net.tcp listener can drop a connection that comes while it ends another
+            // session, leaving the client waiting in Open: sessions closed just before end first.
+            Thread.Sleep(300);
             Click("connectButton");
             Assert.True(Get<Button>("closeButton").Enabled, "not connected: " + string.Join("|", Output));
         }

@@ -51,7 +51,7 @@ namespace Tests
                 bio.Click("closeButton");
                 Assert.Equal("Coonection closed", bio.Output.Last());
                 Assert.True(bio.Get<Button>("connectButton").Enabled);
-                Assert.False(bio.Get<Button>("recordButton").Enabled);
+                Assert.False(bio.Get<Button>("recordButton").Enabled || bio.Get<Button>("playCaptureButton").Enabled);
                 Assert.False(bio.Get<Button>("saveButton").Enabled || bio.Get<TextBox>("docNameTextBox").Enabled);
                 Assert.True(bio.Get<Control>("hostIpAddressControl").Enabled);
             }
@@ -115,6 +115,7 @@ namespace Tests
             using (FormDriver bio = Connected(false))
             {
                 bio.Get<TextBox>("captureDurationTextBox").Text = "30";
+                bio.Get<TextBox>("captureDurationTextBox").Text = "";
                 bio.Click("recordButton");
                 Assert.True(FormDriver.Until(() => server.Service.Recording));
                 Assert.NotNull(bio.Get<object>("recordControlerClient"));
@@ -130,6 +131,16 @@ namespace Tests
                 Assert.InRange(server.Service.Duration, 0.3, 5);
                 Assert.Equal(server.Service.Duration.ToString("f2"), bio.Get<Label>("testDurationLabel").Text);
                 Assert.Equal(server.Service.Duration, double.Parse(bio.Get<TextBox>("captureDurationTextBox").Text), 6);
+
+                bio.Get<TextBox>("captureDurationTextBox").Text = "30";
+                bio.Click("recordButton");
+                Assert.True(FormDriver.Until(() => server.Service.Recording));
+                bio.Click("closeButton");
+                bio.Connect();
+                bio.Click("recordButton");
+                Assert.NotNull(bio.Get<object>("recordControlerClient"));
+                bio.Click("recordButton");
+                Assert.True(FormDriver.Until(() => !server.Service.Recording));
             }
         }
 

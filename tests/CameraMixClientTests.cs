@@ -116,6 +116,7 @@ namespace Tests
             using (FormDriver cameraMix = Connected(false))
             {
                 cameraMix.Get<TextBox>("captureDurationTextBox").Text = "30";
+                cameraMix.Get<TextBox>("captureDurationTextBox").Text = "30 s";
                 cameraMix.Click("recordButton");
                 Assert.True(FormDriver.Until(() => server.Service.Recording));
                 Assert.NotNull(cameraMix.Get<object>("recordControlerClient"));
@@ -131,6 +132,16 @@ namespace Tests
                 Assert.Equal("Sever test start time: " + start.ToLongTimeString(), lines[0]);
                 DateTime local = DateTime.Parse(lines[1].Substring("Local test start time: ".Length));
                 Assert.InRange((local - DateTime.Parse(start.ToLongTimeString())).TotalSeconds, -1, 1);
+
+                cameraMix.Get<TextBox>("captureDurationTextBox").Text = "30";
+                cameraMix.Click("recordButton");
+                Assert.True(FormDriver.Until(() => server.Service.Recording));
+                cameraMix.Click("closeButton");
+                cameraMix.Connect();
+                cameraMix.Click("recordButton");
+                Assert.NotNull(cameraMix.Get<object>("recordControlerClient"));
+                cameraMix.Click("recordButton");
+                Assert.True(FormDriver.Until(() => !server.Service.Recording));
             }
         }
 

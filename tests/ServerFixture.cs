@@ -81,8 +81,10 @@ namespace Tests
 
         public FormDriver(Form form)
         {
-            // As under Application.Run, completions come back on the form's thread.
+            // The form's thread has the context it has under Application.Run; a control touched
+            // from another thread throws, as under a debugger.
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Control.CheckForIllegalCrossThreadCalls = true;
             Form = form;
             form.Show();
         }

@@ -101,12 +101,18 @@ namespace BioServicesClient
 				client.CloseConnection();
 			listBox1.Items.Add("Coonection closed");
 			client = null;
+			// A record still running loses its controller client and state with the client.
+			if (recordControlerClient != null)
+				recordControlerClient.CloseConnection();
+			recordControlerClient = null;
+			recordingOn = false;
+			SetRecordingAppearence();
 			closeButton.Enabled = false;
 			connectButton.Enabled = true;
 			tcpRadioButton.Enabled = namedRadioButton.Enabled = true;
 			// Restores the host controls to match the current TCP and Local host choices.
-			DoCheckHostAddressInterface();
 			localHostCheckBox.Enabled = true;
+			DoCheckHostAddressInterface();
 			EnableClientControls(false);
 		}
 
@@ -210,7 +216,8 @@ namespace BioServicesClient
 			// client_RecordCompleted.
 			if (recordingOn)
 			{
-				client.RecordAsync(double.Parse(captureDurationTextBox.Text));
+				// Text that does not parse records for the capture duration kept by the text handler.
+				client.RecordAsync(double.TryParse(captureDurationTextBox.Text, out double duration) ? duration : client.CaptureDuration);
 				//Another client is needed to break the record process when all memory is used.
 				recordControlerClient = CmxClient.NewClient(client);
 			}
@@ -229,6 +236,12 @@ namespace BioServicesClient
 
 		void client_RecordCompleted(object sender, RecordCompletedEventArgs e)
 		{
+			// Raised off the UI thread, the handler is rerun on it.
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new EventHandler<RecordCompletedEventArgs>(client_RecordCompleted), sender, e);
+				return;
+			}
 			// Setting this text also raises captureDurationTextBox_TextChanged, which sends the
 			// value on to client.CaptureDuration.
 			captureDurationTextBox.Text = e.Duration.ToString();
@@ -253,13 +266,16 @@ namespace BioServicesClient
 				if (timeEventID != null)
 				{
 					string name = "TE_" + DateTime.Now.ToLongTimeString();
-					RecordControlerClient.SetTimeEventName(timeEventID, name);
-					listBox1.Items.Add("TE created: " + name);
+					// A refused rename leaves the event under the name the service gave it.
+					listBox1.Items.Add("TE created: " + (RecordControlerClient.SetTimeEventName(timeEventID, name) ? name : timeEventID));
 				}
 				else
-					Debug.WriteLine("TE not created");
+					listBox1.Items.Add("TE not created");
 			}
-			catch { }
+			catch (Exception ee)
+			{
+				listBox1.Items.Add("TE not created: " + ee.Message);
+			}
 		}
 
 		private void pictureBox1_DoubleClick(object sender, EventArgs e)
@@ -272,8 +288,11 @@ namespace BioServicesClient
 				{
 					MemoryStream stream = new MemoryStream(client.GetImage((int)videoCountNumericUpDown.Value));
 					// Image.FromStream needs its stream to stay open for as long as the image is
-					// used.
+					// used. The image it replaces is released.
+					Image previous = pictureBox1.Image;
 					pictureBox1.Image = Image.FromStream(stream);
+					if (previous != null)
+						previous.Dispose();
 				}
 			}
 			catch (Exception ee)
@@ -290,6 +309,7 @@ namespace BioServicesClient
 			{
 				client.DefaultFolder = dlg.SelectedPath;
 			}
+			dlg.Dispose();
 		}
 
 		private void saveButton_Click(object sender, EventArgs e)
@@ -304,6 +324,7 @@ namespace BioServicesClient
 			timeTrackBar.Enabled = enable;
 			playPauseButton.Enabled = enable;
 			recordButton.Enabled = enable;
+			playCaptureButton.Enabled = enable;
 			TEButton.Enabled = enable;
 			selDefFolderButton.Enabled = enable;
 			cmxTestsTreeView.Enabled = enable;

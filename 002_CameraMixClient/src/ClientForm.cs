@@ -83,13 +83,19 @@ namespace CameraMixClient {
 				client.CloseConnection();
 			listBox1.Items.Add("Coonection closed");
 			client = null;
+			// A record still running loses its controller connection and state with the client.
+			if (recordControlerClient != null)
+				recordControlerClient.CloseConnection();
+			recordControlerClient = null;
+			recordingOn = false;
+			SetRecordingAppearence();
 			closeButton.Enabled = false;
 			connectButton.Enabled = true;
 			tcpRadioButton.Enabled = namedRadioButton.Enabled = true;
-			// Restores the address control's enabled state from the radio button and checkbox
-			// before the checkbox itself is re-enabled.
-			DoCheckHostAddressInterface();
+			// The checkbox is re-enabled, then it and the address control are restored from the
+			// radio button and checkbox.
 			localHostCheckBox.Enabled = true;
+			DoCheckHostAddressInterface();
 			EnableClientControls(false);
 		}
 
@@ -154,7 +160,8 @@ namespace CameraMixClient {
 		private void recordButton_Click(object sender, EventArgs e) {
 			recordingOn = !recordingOn;
 			if (recordingOn) {
-				client.RecordAsync(double.Parse(captureDurationTextBox.Text));
+				// Text that does not parse records for the CaptureDuration kept by the text handler.
+				client.RecordAsync(double.TryParse(captureDurationTextBox.Text, out double duration) ? duration : client.CaptureDuration);
 				// as recording is async, we create a new client to control completion, set duration ...
 				recordControlerClient = CmxClient.NewClient(client);
 			}
@@ -177,6 +184,11 @@ namespace CameraMixClient {
 		/// </summary>
 		private void client_RecordCompleted(object sender, RecordCompletedEventArgs e) {
 			try {
+				// Raised on a thread other than the form's owner, it is rerun on the UI thread.
+				if (this.InvokeRequired) {
+					this.BeginInvoke(new EventHandler<RecordCompletedEventArgs>(client_RecordCompleted), sender, e);
+					return;
+				}
 				captureDurationTextBox.Text = e.Duration.ToString();
 				// Reset so the next record button click starts a record instead of stopping one.
 				recordingOn = false;
@@ -231,6 +243,7 @@ namespace CameraMixClient {
 			if (dlg.ShowDialog() == DialogResult.OK) {
 				client.DefaultFolder = dlg.SelectedPath;
 			}
+			dlg.Dispose();
 		}
 
 		private void saveAsButton_Click(object sender, EventArgs e) {
@@ -382,13 +395,15 @@ namespace CameraMixClient {
 				string goodName = RecordControlerClient.CreateTimeEvent(moment, name);
 				if (goodName != null) {
 					name = "TE_" + System.DateTime.Now.ToLongTimeString();
-					RecordControlerClient.SetTimeEventName(goodName, name);
-					listBox1.Items.Add("TE created: " + name);
+					// A refused rename leaves the event under the name the server gave it.
+					listBox1.Items.Add("TE created: " + (RecordControlerClient.SetTimeEventName(goodName, name) ? name : goodName));
 				}
 				else
-					Debug.WriteLine("TE not created");
+					listBox1.Items.Add("TE not created");
 			}
-			catch{}
+			catch (Exception ex) {
+				listBox1.Items.Add("TE not created: " + ex.Message);
+			}
 		}
 
 		private void listAllTimeEventsToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -454,7 +469,10 @@ namespace CameraMixClient {
 					// Only video numbers 1..VideoCount are requested; 0 is skipped by the check
 					// above.
 					MemoryStream stm = new MemoryStream(client.GetImage((int)videoCountNumericUpDown.Value));
+					System.Drawing.Image previous = pictureBox1.Image;
 					pictureBox1.Image = System.Drawing.Image.FromStream(stm);
+					if (previous != null)
+						previous.Dispose();
 				}
 			}
 			catch (Exception ex){

@@ -58,6 +58,10 @@ namespace Ralralin.Services
                 {
                     client.Close();
                 }
+                else if (client != null)
+                {
+                    client.ChannelFactory.Abort();
+                }
                 client = null;
             }
             return client;
@@ -90,6 +94,10 @@ namespace Ralralin.Services
                 {
                     client.Close();
                 }
+                else if (client != null)
+                {
+                    client.ChannelFactory.Abort();
+                }
                 client = null;
             }
             return client;
@@ -113,6 +121,7 @@ namespace Ralralin.Services
             }
             catch
             {
+                this.Abort();
             }
         }
 

@@ -111,8 +111,14 @@ namespace WcfCmxClientCOM
         {
             try
             {
-                // Any earlier client reference is overwritten without being closed. Its event
-                // handlers stay attached and can still post completion messages.
+                // Any earlier client is closed first, its handlers detached, so it posts no
+                // completion messages.
+                if (client != null)
+                {
+                    client.RecordCompleted -= new EventHandler<RecordCompletedEventArgs>(client_RecordCompleted);
+                    client.PlaySequencesCompleted -= new EventHandler<PlaySequencesCompletedEventArgs>(client_PlaySequencesCompleted);
+                    client.CloseConnection();
+                }
                 client = CmxClient.NewClient();
                 if (client == null)
                 {
@@ -147,7 +153,13 @@ namespace WcfCmxClientCOM
             try
             {
                 // The byte array is passed to the client as given. The copy into the field further
-                // down assumes it holds no more than 4 bytes.
+                // down assumes it holds no more than 4 bytes. Any earlier client is closed first.
+                if (client != null)
+                {
+                    client.RecordCompleted -= new EventHandler<RecordCompletedEventArgs>(client_RecordCompleted);
+                    client.PlaySequencesCompleted -= new EventHandler<PlaySequencesCompletedEventArgs>(client_PlaySequencesCompleted);
+                    client.CloseConnection();
+                }
                 client = CmxClient.NewClient(ipAddressBytes);
                 if (client == null)
                 {

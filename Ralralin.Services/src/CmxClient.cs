@@ -47,8 +47,8 @@ namespace Ralralin.Services
                 NetNamedPipeBinding binding = client.Endpoint.Binding as NetNamedPipeBinding;
                 if (binding != null)
                 {
-                    binding.MaxReceivedMessageSize = 0xf4240L;
-                    binding.ReaderQuotas.MaxArrayLength = 0xf4240;
+                    binding.MaxReceivedMessageSize = 1000000;
+                    binding.ReaderQuotas.MaxArrayLength = 1000000;
                 }
                 client.Open();
             }
@@ -83,8 +83,8 @@ namespace Ralralin.Services
                 NetTcpBinding binding = client.Endpoint.Binding as NetTcpBinding;
                 if (binding != null)
                 {
-                    binding.MaxReceivedMessageSize = 0xf4240L;
-                    binding.ReaderQuotas.MaxArrayLength = 0xf4240;
+                    binding.MaxReceivedMessageSize = 1000000;
+                    binding.ReaderQuotas.MaxArrayLength = 1000000;
                 }
                 client.Open();
             }

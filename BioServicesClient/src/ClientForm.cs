@@ -506,7 +506,7 @@ namespace BioServicesClient
 			{
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
-					byte[] bytes = File.ReadAllBytes(dlg.FileName); ;
+					byte[] bytes = File.ReadAllBytes(dlg.FileName);
 					client.SetTestImage(bytes);
 				}
 			}

@@ -136,11 +136,14 @@ namespace Tests
                 bio.Click("recordButton");
                 Assert.True(FormDriver.Until(() => server.Service.Recording));
                 bio.Click("closeButton");
+                server.EndRecordOfClosedClient();
                 bio.Connect();
+                bio.Get<TextBox>("captureDurationTextBox").Text = "30";
                 bio.Click("recordButton");
+                Assert.True(FormDriver.Until(() => server.Service.Recording));
                 Assert.NotNull(bio.Get<object>("recordControlerClient"));
                 bio.Click("recordButton");
-                Assert.True(FormDriver.Until(() => !server.Service.Recording));
+                Assert.True(FormDriver.Until(() => !server.Service.Recording && bio.Get<TextBox>("captureDurationTextBox").Text == server.Service.Duration.ToString()));
             }
         }
 

@@ -137,11 +137,14 @@ namespace Tests
                 cameraMix.Click("recordButton");
                 Assert.True(FormDriver.Until(() => server.Service.Recording));
                 cameraMix.Click("closeButton");
+                server.EndRecordOfClosedClient();
                 cameraMix.Connect();
+                cameraMix.Get<TextBox>("captureDurationTextBox").Text = "30";
                 cameraMix.Click("recordButton");
+                Assert.True(FormDriver.Until(() => server.Service.Recording));
                 Assert.NotNull(cameraMix.Get<object>("recordControlerClient"));
                 cameraMix.Click("recordButton");
-                Assert.True(FormDriver.Until(() => !server.Service.Recording));
+                Assert.True(FormDriver.Until(() => !server.Service.Recording && cameraMix.Get<TextBox>("captureDurationTextBox").Text == server.Service.Duration.ToString()));
             }
         }
 

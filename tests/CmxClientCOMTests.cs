@@ -1,5 +1,7 @@
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using Ralralin.Services;
 using WcfCmxClientCOM;
 using Xunit;
 
@@ -24,6 +26,7 @@ namespace Tests
 
         private ICmxClientCOM Connected()
         {
+            Assert.True(FormDriver.Until(ServerFixture.SessionsEnded));
             ICmxClientCOM cmx = new CmxClientCOM();
             cmx.CreateTcpClient(new byte[] { 127, 0, 0, 1 });
             return cmx;
@@ -34,6 +37,7 @@ namespace Tests
         {
             ICmxClientCOM cmx = new CmxClientCOM();
             Assert.Equal(0, cmx.BindingMode);
+            Assert.True(FormDriver.Until(ServerFixture.SessionsEnded));
             cmx.CreateTcpClient(new byte[] { 127, 0, 0, 1 });
             Assert.Equal(1, cmx.BindingMode);
             Assert.Equal(new byte[] { 127, 0, 0, 1 }, cmx.IpAddress);
@@ -96,8 +100,12 @@ namespace Tests
         {
             ICmxClientCOM cmx = Connected();
             int sent = SentMessageCount();
+            // The next record is asked once the client has this one's answer: on Mono, two
+            // requests pending on one client lose an answer.
+            bool answered = false;
+            ((CmxClient) typeof(CmxClientCOM).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cmx)).RecordCompleted += delegate { answered = true; };
             cmx.RecordAsync(0.2, IntPtr.Zero);
-            Assert.True(FormDriver.Until(() => !server.Service.Recording));
+            Assert.True(FormDriver.Until(() => answered));
             IntPtr window = new IntPtr(0x5001);
             cmx.RecordAsync(0.2, window);
             Assert.True(FormDriver.Until(() => LastMessageTo(window) == cmx.EndRecordingMessageId));

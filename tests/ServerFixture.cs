@@ -2,12 +2,15 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.ServiceModel;
+using System.ServiceModel.Dispatcher;
 using System.Threading;
 using System.Windows.Forms;
 using CmxServer;
 using Xunit;
+using Message = System.ServiceModel.Channels.Message;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -18,9 +21,13 @@ namespace Tests
     /// </summary>
     public sealed class ServerFixture : IDisposable
     {
+        // net.tcp's default port, which the server's address takes.
+        public const int Port = 808;
+
         public readonly string Root = Path.Combine(Path.GetTempPath(), "cmx-tests-" + Guid.NewGuid().ToString("N"));
         public readonly CmxService Service;
         private readonly ServiceHost host;
+        private readonly RecordSession recordSession = new RecordSession();
 
         public ServerFixture()
         {
@@ -35,7 +42,45 @@ namespace Tests
             // The server runs apart from any form's thread, as it does in its own process.
             SynchronizationContext.SetSynchronizationContext(null);
             host = CmxService.Start(Service);
+            ((ChannelDispatcher) host.ChannelDispatchers[0]).Endpoints[0].DispatchRuntime.MessageInspectors.Add(recordSession);
         }
+
+        /// <summary>Keeps the session of the latest record request.</summary>
+        private sealed class RecordSession : IDispatchMessageInspector
+        {
+            public IContextChannel Latest;
+
+            public object AfterReceiveRequest(ref Message request, IClientChannel channel, InstanceContext instanceContext)
+            {
+                if (request.Headers.Action.EndsWith("/Record"))
+                    Latest = OperationContext.Current.Channel;
+                return null;
+            }
+
+            public void BeforeSendReply(ref Message reply, object correlationState)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Ends the session of a client that closed during a record, then the record. Mono's host
+        /// keeps that session until it answers the record, and the answer to a closed client ends
+        /// it some time later, while a new connection may arrive, which its listener then drops.
+        /// </summary>
+        public void EndRecordOfClosedClient()
+        {
+            recordSession.Latest.Abort();
+            Service.Recording = false;
+        }
+
+        /// <summary>
+        /// True once the server has ended every session whose client closed: none of its
+        /// connections waits in CLOSE_WAIT. Mono's net.tcp listener drops a connection that
+        /// arrives while it ends a session, and that client then waits in Open for good.
+        /// </summary>
+        public static bool SessionsEnded() =>
+            !IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Any(connection => connection.LocalEndPoint.Port == Port && connection.State == TcpState.CloseWait);
 
         public string Test(params string[] path) => Path.Combine(Root, Path.Combine(path));
 
@@ -94,6 +139,9 @@ namespace Tests
 
         public void Click(string name)
         {
+            // A click may connect (Connect, Record, Play sequences): the sessions closed before
+            // end first, as they have by a user's next click.
+            Assert.True(Until(ServerFixture.SessionsEnded), "the server still ends a session");
             object control = Get<object>(name);
             if (control is Button)
                 ((Button) control).PerformClick();
@@ -121,9 +169,6 @@ namespace Tests
 
         public void Connect()
         {
-            // Mono's net.tcp listener can drop a connection that comes while it ends another
-            // session, leaving the client waiting in Open: sessions closed just before end first.
-            Thread.Sleep(300);
             Click("connectButton");
             Assert.True(Get<Button>("closeButton").Enabled, "not connected: " + string.Join("|", Output));
         }
